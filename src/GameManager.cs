@@ -689,7 +689,7 @@ public class GameManager : MonoBehaviour
 		StartCoroutine( LastGameOverStep() );
 		if ( Social.localUser.authenticated && userScore > 0 )
 		{
-			Social.ReportScore( userScore, "LEADERBOARD_ID_PLACEHOLDER", ( bool success ) =>
+			Social.ReportScore( userScore, GPGSManager.leaderboard_highest_scores, ( bool success ) =>
 {
 	if ( success )
 	{

@@ -189,7 +189,7 @@ public class MainMenu : MonoBehaviour
 
             if (Social.localUser.authenticated)
             {
-                ((PlayGamesPlatform)Social.Active).ShowLeaderboardUI("YOUR_LEADERBOARD_ID");
+                ((PlayGamesPlatform)Social.Active).ShowLeaderboardUI(GPGSManager.leaderboard_highest_scores);
             }
             else
             {
@@ -411,7 +411,7 @@ public class MainMenu : MonoBehaviour
         if (Social.localUser.authenticated)
         {
             GooglePlayGames.PlayGamesPlatform.Instance.LoadScores(
-            "YOUR_LEADERBOARD_ID", LeaderboardStart.TopScores, 1, LeaderboardCollection.Public, LeaderboardTimeSpan.AllTime,
+            GPGSManager.leaderboard_highest_scores, LeaderboardStart.TopScores, 1, LeaderboardCollection.Public, LeaderboardTimeSpan.AllTime,
             (data) =>
             {
                 string userName = string.Empty;
@@ -472,7 +472,7 @@ public class MainMenu : MonoBehaviour
 
             ILeaderboard HighScoreLeaderboard = GooglePlayGames.PlayGamesPlatform.Instance.CreateLeaderboard();  //Create the ILeaderboard obj
 
-            HighScoreLeaderboard.id = "YOUR_LEADERBOARD_ID";                                                     //GUID given to our leaderboard
+            HighScoreLeaderboard.id = GPGSManager.leaderboard_highest_scores;                                   //GUID given to our leaderboard
             HighScoreLeaderboard.SetUserFilter(userResults);                                                   //Here we set the filter to the local user so that we are pulling this users score over another
             HighScoreLeaderboard.LoadScores((bool RWResult) =>                                                 //Returns a function when executed that tells us if our result has worked.  So we are loading the players scores for this leaderboard
             {
@@ -510,7 +510,7 @@ public class MainMenu : MonoBehaviour
                     else if (localHighScore > googleHighScore)
                     {
                         //Post score to google play leaderboards
-                        Social.ReportScore(localHighScore, "YOUR_LEADERBOARD_ID", (success) => {
+                        Social.ReportScore(localHighScore, GPGSManager.leaderboard_highest_scores, (success) => {
                             if (success)
                             {
                                 Debug.Log("Successfully posted score to google play services leaderboard.");

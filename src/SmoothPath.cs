@@ -30,7 +30,7 @@ public class SmoothPath : MonoBehaviour
 		{
 			//двигаем объект
 			Vector3 direction = (points[1] - (Vector2)transform.position).normalized;
-			transform.Translate(direction * speed * Time.deltaTime); 
+			transform.Translate(direction * speed * Time.deltaTime, Space.World);
 
 			//поворачиваем объект 
 			float angle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;

@@ -144,47 +144,44 @@ public class UserManager {
     achievement_scored_100 = "YOUR_ACHIEVEMENT_SCORED_100_ID",
     achievement_scored_200 = "YOUR_ACHIEVEMENT_SCORED_200_ID";
 	
-	/// <summary>
-	/// The threshold that counts is the number in each if, not the one in the ID or log text.
-	/// </summary>
 	public static void CheckForAchievements(int userScore){
 
         Debug.Log("Checking achievements " + userScore+" "+Social.localUser.authenticated);
 		// Nothing is reported when signed out or when the score is 0 or less. Every threshold met
-		// is reported again on each call: a score of 65 reports the first three.
+		// is reported again on each call: a score of 65 reports the first four.
 		if(Social.localUser.authenticated && userScore > 0){
 			// 5
-			if(userScore >= 30){
+			if(userScore >= 5){
 				Social.ReportProgress(achievement_scored_5, 100.0f, (bool success) => {
 					if(success){Debug.Log("Achievement unlocked: 5pts.");}
 				});
 			}
 			// 10
-			if(userScore >= 50){
+			if(userScore >= 10){
 				Social.ReportProgress(achievement_scored_10, 100.0f, (bool success) => {
 					if(success){Debug.Log("Achievement unlocked: 10pts.");}
 				});
 			}
 			// 25
-			if(userScore >= 60){
+			if(userScore >= 25){
 				Social.ReportProgress(achievement_scored_25, 100.0f, (bool success) => {
 					if(success){Debug.Log("Achievement unlocked: 25pts.");}
 				});
 			}
 			// 50
-			if(userScore >= 70){
+			if(userScore >= 50){
 				Social.ReportProgress(achievement_scored_50, 100.0f, (bool success) => {
 					if(success){Debug.Log("Achievement unlocked: 50pts.");}
 				});
 			}
 			// 100
-			if(userScore >= 80){
+			if(userScore >= 100){
 				Social.ReportProgress(achievement_scored_100, 100.0f, (bool success) => {
 					if(success){Debug.Log("Achievement unlocked: 100pts.");}
 				});
 			}
 			// 200
-			if(userScore >= 100){
+			if(userScore >= 200){
 				Social.ReportProgress(achievement_scored_200, 100.0f, (bool success) => {
 					if(success){Debug.Log("Achievement unlocked: 200pts.");}
 				});
