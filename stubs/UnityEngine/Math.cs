@@ -134,7 +134,9 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static readonly System.Random generator = new System.Random();
+		static System.Random generator = new System.Random();
+
+		public static void InitState(int seed) => generator = new System.Random(seed);
 
 		// The upper bound is left out for whole numbers and included for floats.
 		public static int Range(int min, int max) => max <= min ? min : generator.Next(min, max);

@@ -1,0 +1,93 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts the game anew through the start, with its own PlayerPrefs and Play Games files,
+/// a fixed random seed, and the console output kept to be read.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+	readonly TextWriter console = Console.Out;
+	readonly StringWriter output = new StringWriter();
+	readonly string folder = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+	protected readonly string prefsFile, playGamesFile;
+
+	protected GameTest()
+	{
+		Directory.CreateDirectory(folder);
+		prefsFile = Path.Combine(folder, "PlayerPrefs.txt");
+		playGamesFile = Path.Combine(folder, "PlayGames.txt");
+		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefsFile);
+		Environment.SetEnvironmentVariable("PLAYGAMES_FILE", playGamesFile);
+		UnityEngine.Random.InitState(3);
+		Console.SetOut(output);
+	}
+
+	public void Dispose()
+	{
+		Console.SetOut(console);
+		Directory.Delete(folder, true);
+	}
+
+	protected string Output => output.ToString();
+
+	protected void Run(params string[] commands)
+	{
+		foreach (var command in commands) GameStart.Run(command);
+	}
+
+	/// <summary>Starts the game and answers the Splash's sign-in, which opens the Menu.</summary>
+	protected void StartToMenu(string account = "No")
+	{
+		GameStart.Begin();
+		Run("wait 4", "answer " + account, "wait 0.5");
+		Assert.Equal("Menu", Engine.sceneName);
+	}
+
+	protected void StartGame(string account = "No")
+	{
+		UserManager.SetUserCompletedTutorial(true);
+		StartToMenu(account);
+		Run("click Play", "wait 0.5");
+		Assert.Equal("Game", Engine.sceneName);
+	}
+
+	protected static GameObject Find(string name) => GameObject.Find(name);
+	protected static string TextOf(string name) => Find(name).GetComponent<Text>().text;
+
+	protected static bool OnScreen(GameObject go) =>
+		Math.Abs(go.transform.position.x) < 5f && Math.Abs(go.transform.position.y) < 9.2f;
+
+	protected static GameObject[] Rockets() =>
+		UnityEngine.Object.FindObjectsOfType<Rocket>().Where(r => r.enabled).Select(r => r.gameObject).ToArray();
+
+	protected static string PlanetOf(GameObject rocket) => char.ToUpper(rocket.tag[0]) + rocket.tag.Substring(1) + "Planet";
+
+	/// <summary>Waits until the condition holds, a frame at a time, for at most the given seconds.</summary>
+	protected static bool WaitFor(Func<bool> condition, float seconds)
+	{
+		for (int i = 0; i < seconds * 60 && !condition(); i++) GameStart.Wait(1 / 60f);
+		return condition();
+	}
+
+	/// <summary>Plays as a player would: every rocket that comes in is led to its own planet, and
+	/// every asteroid on the screen is tapped, until the condition holds or the game is over.</summary>
+	protected void PlayUntil(Func<bool> condition, float seconds = 300)
+	{
+		var manager = Find("GameManager").GetComponent<GameManager>();
+		for (int i = 0; i < seconds * 4 && !condition() && !manager.gameOver; i++)
+		{
+			foreach (var asteroid in UnityEngine.Object.FindObjectsOfType<Asteroid>().Where(a => a.enabled && OnScreen(a.gameObject)).ToList())
+				if (Find(asteroid.name) == asteroid.gameObject) Run("tap \"" + asteroid.name + "\"");
+			foreach (var rocket in Rockets().Where(r => OnScreen(r) && !r.GetComponent<DrawLine>().hasLine).ToList())
+				if (Find(rocket.name) == rocket) Run("drag \"" + rocket.name + "\" " + PlanetOf(rocket));
+			Run("wait 0.25");
+		}
+	}
+}
