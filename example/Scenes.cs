@@ -30,7 +30,7 @@ public static class Scenes
 		Sound(buttonSound, "ButtonClick", 0.3f);
 		var buttonAndSound = buttonSound.AddComponent<ButtonAndSound>();
 
-		var title = Label("Title", canvas, 0, 700, "ROCKET RIOT");
+		var title = Label("Title", canvas, 0, 700, "");
 		var menu = Make("MainMenu");
 		Sound(menu, "MenuMusic", 60f);
 		var main = menu.AddComponent<MainMenu>();
