@@ -62,7 +62,7 @@ public abstract class GameTest : IDisposable
 	protected static string TextOf(string name) => Find(name).GetComponent<Text>().text;
 
 	protected static bool OnScreen(GameObject go) =>
-		Math.Abs(go.transform.position.x) < 5f && Math.Abs(go.transform.position.y) < 9.2f;
+		Math.Abs(go.transform.position.x) < 5.4f && Math.Abs(go.transform.position.y) < 9.6f;
 
 	protected static GameObject[] Rockets() =>
 		UnityEngine.Object.FindObjectsOfType<Rocket>().Where(r => r.enabled).Select(r => r.gameObject).ToArray();

@@ -1,0 +1,136 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class GameTests : GameTest
+{
+	GameManager Manager => Find("GameManager").GetComponent<GameManager>();
+	int Score => int.Parse(Manager.score.GetComponent<Text>().text.Replace("Score = ", ""));
+
+	[Fact]
+	public void PlayOpensTheGameWithTheMusicAndTheAdThatTheSettingsAsk()
+	{
+		UserManager.SetUserSound(false);
+		UserManager.SetAddNeedsShown(true);
+		StartGame();
+		Assert.Contains("[ad shown]", Output);
+		Assert.False(UserManager.AddNeedsShown());
+		Assert.False(Find("GameManager").GetComponent<AudioSource>().enabled);
+
+		UserManager.SetUserSound(true);
+		UserManager.SetAddNeedsShown(true);
+		UserManager.SetUserNoAdIAP(true);
+		StartGame();
+		Assert.Single(Regex.Matches(Output, @"\[ad shown\]"));
+		Assert.True(Find("GameManager").GetComponent<AudioSource>().enabled);
+	}
+
+	[Fact]
+	public void RocketsComeInFromTheSidesWithAWarningThatPulsesAndGoes()
+	{
+		StartGame();
+		var rocket = Rockets().Single();
+		Assert.Matches("ActiveRocket (top|left|bottom|right)", rocket.name);
+		Assert.False(OnScreen(rocket));
+		var warning = Object.FindObjectsOfType<WarningIndicator>().Single(w => w.parentGameID == rocket.GetInstanceID());
+		Assert.True(OnScreen(warning.gameObject));
+		float size = warning.transform.localScale.x;
+		Run("wait 0.3");
+		Assert.NotEqual(size, warning.transform.localScale.x);
+
+		Assert.True(WaitFor(() => warning == null, 10));
+		Assert.True(OnScreen(rocket));
+		Assert.True(WaitFor(() => Rockets().Length > 1, 15));
+	}
+
+	[Fact]
+	public void ARocketLedToItsPlanetScoresAndToAnotherPlanetLoses()
+	{
+		StartGame();
+		var rocket = Rockets().Single();
+		Assert.True(WaitFor(() => OnScreen(rocket), 10));
+		Run("drag \"" + rocket.name + "\" " + PlanetOf(rocket));
+		Assert.True(rocket.GetComponent<DrawLine>().hasLine);
+		Assert.True(WaitFor(() => Score == 1, 15));
+		Assert.Equal(Color.green, Manager.stars.color);
+		Assert.Equal(Color.green, Find("Score").GetComponent<Text>().color);
+		var plusOne = Find("PlusOne(Clone)");
+		Assert.NotNull(plusOne);
+		Assert.True(WaitFor(() => plusOne == null, 5));
+
+		GameObject next = null;
+		Assert.True(WaitFor(() => (next = Rockets().FirstOrDefault(r => OnScreen(r) && Find(r.name) == r)) != null, 20));
+		string wrong = new[] { "PinkPlanet", "YellowPlanet", "BluePlanet", "GreenPlanet" }.First(p => p != PlanetOf(next));
+		int before = Score;
+		Run("drag \"" + next.name + "\" " + wrong);
+		Assert.True(WaitFor(() => Score == before - 1, 15));
+		Assert.Equal(Color.red, Manager.stars.color);
+		Assert.Contains("[vibrate]", Output);
+		Assert.NotNull(Find("MinusOne(Clone)"));
+	}
+
+	[Fact]
+	public void TappingAnAsteroidBreaksItIntoParticlesThatFade()
+	{
+		StartGame();
+		PlayUntil(() => Object.FindObjectsOfType<Asteroid>().Any(a => a.enabled && OnScreen(a.gameObject)));
+		var asteroid = Object.FindObjectsOfType<Asteroid>().First(a => a.enabled && OnScreen(a.gameObject));
+		Assert.StartsWith("ActiveAsteroid", asteroid.name);
+		Run("tap \"" + asteroid.name + "\"");
+		var particles = Object.FindObjectsOfType<AsteroidParticle>();
+		Assert.InRange(particles.Length, 5, 14);
+		Run("wait 0.5");
+		Assert.True(particles.Min(p => Vector2.Distance(p.transform.position, asteroid.transform.position)) > 0.5f);
+		Assert.True(particles.All(p => p.GetComponent<SpriteRenderer>().color.a < 0.9f));
+		Run("wait 2");
+		Assert.True(asteroid == null);
+		Assert.Empty(Object.FindObjectsOfType<AsteroidParticle>());
+	}
+
+	[Fact]
+	public void ACrashEndsTheGameWithItsScoreAndANewHighScoreIsStored()
+	{
+		StartGame();
+		Assert.True(WaitFor(() => Manager.gameOver, 90));
+		var wreck = Rockets().First(r => r.GetComponent<SpriteRenderer>().color == Color.red);
+		Assert.Contains("[vibrate]", Output);
+		Assert.True(WaitFor(() => Find("GameOverPopup") != null && Find("GameOverPopup").transform.position.y >= 0, 10));
+		Assert.True(wreck == null);
+		Assert.Empty(GameObject.FindGameObjectsWithTag("pink"));
+		Assert.Equal("Your Score: " + Score + "\r\nYour Highest Score: 0", TextOf("ScoreOverview"));
+
+		Run("click Restart", "wait 0.5");
+		Assert.False(Manager.gameOver);
+		PlayUntil(() => Score >= 1);
+		Assert.True(WaitFor(() => Find("GameOverPopup") != null && Find("GameOverPopup").transform.position.y >= 0, 90));
+		Assert.Equal("New High Score!\r\n" + Score, TextOf("NewHighScore"));
+		Assert.Equal(Score, UserManager.GetHighScore());
+		Run("click MainMenu", "wait 0.5");
+		Assert.Equal("Menu", Engine.sceneName);
+	}
+
+	[Fact]
+	public void PauseStopsTheGameUntilResumedAndQuitGoesToTheMenu()
+	{
+		StartGame();
+		var rocket = Rockets().Single();
+		Run("click Pause");
+		Assert.NotNull(Find("PausePopover"));
+		Vector2 at = rocket.transform.position;
+		Run("wait 1");
+		Assert.Equal(at, (Vector2)rocket.transform.position);
+		Run("click Resume", "wait 1");
+		Assert.Null(Find("PausePopover"));
+		Assert.NotEqual(at, (Vector2)rocket.transform.position);
+
+		Run("key Escape");
+		Assert.True(Manager.isPaused);
+		Run("click UnPause");
+		Assert.False(Manager.isPaused);
+		Run("key Escape", "click Quit", "wait 0.5");
+		Assert.Equal("Menu", Engine.sceneName);
+		Assert.Equal(1, Time.timeScale);
+	}
+}
