@@ -92,6 +92,7 @@ public class GameTests : GameTest
 	[Fact]
 	public void ACrashEndsTheGameWithItsScoreAndANewHighScoreIsStored()
 	{
+		UserManager.SetHighScore(100);
 		StartGame();
 		Assert.True(WaitFor(() => Manager.gameOver, 90));
 		var wreck = Rockets().First(r => r.GetComponent<SpriteRenderer>().color == Color.red);
@@ -99,13 +100,16 @@ public class GameTests : GameTest
 		Assert.True(WaitFor(() => Find("GameOverPopup") != null && Find("GameOverPopup").transform.position.y >= 0, 10));
 		Assert.True(wreck == null);
 		Assert.Empty(GameObject.FindGameObjectsWithTag("pink"));
-		Assert.Equal("Your Score: " + Score + "\r\nYour Highest Score: 0", TextOf("ScoreOverview"));
+		Assert.Equal("Your Score: " + Score + "\r\nYour Highest Score: 100", TextOf("ScoreOverview"));
+		Assert.Null(Find("NewHighScore"));
 
+		UserManager.SetHighScore(-100);
 		Run("click Restart", "wait 0.5");
 		Assert.False(Manager.gameOver);
 		PlayUntil(() => Score >= 1);
 		Assert.True(WaitFor(() => Find("GameOverPopup") != null && Find("GameOverPopup").transform.position.y >= 0, 90));
 		Assert.Equal("New High Score!\r\n" + Score, TextOf("NewHighScore"));
+		Assert.Null(Find("ScoreOverview"));
 		Assert.Equal(Score, UserManager.GetHighScore());
 		Run("click MainMenu", "wait 0.5");
 		Assert.Equal("Menu", Engine.sceneName);
