@@ -67,6 +67,13 @@ namespace UnityEngine
 			frameCount++;
 			Time.time += Time.deltaTime;
 
+			var behaviours = activeObjects.SelectMany(go => go.components).OfType<MonoBehaviour>().ToList();
+			foreach (var b in behaviours.Where(b => !b.started && b.enabled && b.gameObject.activeInHierarchy))
+			{
+				b.started = true;
+				b.Send("Start");
+			}
+
 			// A press over a collider goes to its object, then drags go there while the finger is down.
 			foreach (var touch in Input.touches)
 			{
@@ -80,12 +87,6 @@ namespace UnityEngine
 				else if (pressed) SendAll(pressed, "OnMouseDrag");
 			}
 
-			var behaviours = activeObjects.SelectMany(go => go.components).OfType<MonoBehaviour>().ToList();
-			foreach (var b in behaviours.Where(b => !b.started && b.enabled && b.gameObject.activeInHierarchy))
-			{
-				b.started = true;
-				b.Send("Start");
-			}
 			foreach (var b in behaviours.Where(b => b.started && b.enabled && !b.destroyed && b.gameObject.activeInHierarchy))
 				b.Send("Update");
 
