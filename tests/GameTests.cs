@@ -90,12 +90,16 @@ public class GameTests : GameTest
 	}
 
 	[Fact]
-	public void ACrashEndsTheGameWithItsScoreAndANewHighScoreIsStored()
+	public void RocketsThatMeetFlashYellowThenCrashAndTheGameEndsWithItsScore()
 	{
 		UserManager.SetHighScore(100);
 		StartGame();
-		Assert.True(WaitFor(() => Manager.gameOver, 90));
-		var wreck = Rockets().First(r => r.GetComponent<SpriteRenderer>().color == Color.red);
+		GameObject[] pair = null;
+		Assert.True(WaitFor(() => (pair = Rockets().Where(r => OnScreen(r) && Find(r.name) == r).ToArray()).Length == 2, 40));
+		Run("drag \"" + pair[0].name + "\" \"" + pair[1].name + "\"");
+		Assert.True(WaitFor(() => pair.Any(r => r.GetComponent<SpriteRenderer>().color == Color.yellow), 10));
+		Assert.True(WaitFor(() => Manager.gameOver, 20));
+		var wreck = pair.First(r => r.GetComponent<SpriteRenderer>().color == Color.red);
 		Assert.Contains("[vibrate]", Output);
 		Assert.True(WaitFor(() => Find("GameOverPopup") != null && Find("GameOverPopup").transform.position.y >= 0, 10));
 		Assert.True(wreck == null);
