@@ -76,18 +76,23 @@ public abstract class GameTest : IDisposable
 		return condition();
 	}
 
-	/// <summary>Plays as a player would: every rocket that comes in is led to its own planet, and
-	/// every asteroid on the screen is tapped, until the condition holds or the game is over.</summary>
+	/// <summary>Plays as a player would: every rocket that comes in is led to its own planet and
+	/// every asteroid on the screen is tapped, a new game after each crash, until the condition holds.</summary>
 	protected void PlayUntil(Func<bool> condition, float seconds = 300)
 	{
-		var manager = Find("GameManager").GetComponent<GameManager>();
-		for (int i = 0; i < seconds * 4 && !condition() && !manager.gameOver; i++)
+		for (int i = 0; i < seconds * 4 && !condition(); i++)
 		{
+			if (Find("GameManager").GetComponent<GameManager>().gameOver)
+			{
+				WaitFor(() => Find("Restart") != null, 10);
+				Run("click Restart", "wait 0.5");
+			}
 			foreach (var asteroid in UnityEngine.Object.FindObjectsOfType<Asteroid>().Where(a => a.enabled && OnScreen(a.gameObject)).ToList())
 				if (Find(asteroid.name) == asteroid.gameObject) Run("tap \"" + asteroid.name + "\"");
 			foreach (var rocket in Rockets().Where(r => OnScreen(r) && !r.GetComponent<DrawLine>().hasLine).ToList())
 				if (Find(rocket.name) == rocket) Run("drag \"" + rocket.name + "\" " + PlanetOf(rocket));
 			Run("wait 0.25");
 		}
+		Assert.True(condition());
 	}
 }
