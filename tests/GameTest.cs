@@ -69,6 +69,21 @@ public abstract class GameTest : IDisposable
 
 	protected static string PlanetOf(GameObject rocket) => char.ToUpper(rocket.tag[0]) + rocket.tag.Substring(1) + "Planet";
 
+	protected static readonly string[] Planets = { "PinkPlanet", "YellowPlanet", "BluePlanet", "GreenPlanet" };
+
+	/// <summary>True when a straight path from one object to another passes no planet on the way.</summary>
+	protected static bool ClearPath(GameObject from, GameObject to)
+	{
+		Vector2 a = from.transform.position, b = to.transform.position, ab = b - a;
+		foreach (var planet in Planets.Select(Find).Where(p => p != null && p != to))
+		{
+			Vector2 p = planet.transform.position;
+			float t = Math.Clamp(((p.x - a.x) * ab.x + (p.y - a.y) * ab.y) / (ab.x * ab.x + ab.y * ab.y), 0, 1);
+			if (Vector2.Distance(p, a + ab * t) < 1.2f) return false;
+		}
+		return true;
+	}
+
 	/// <summary>Waits until the condition holds, a frame at a time, for at most the given seconds.</summary>
 	protected static bool WaitFor(Func<bool> condition, float seconds)
 	{

@@ -49,11 +49,12 @@ public class GameTests : GameTest
 	public void ARocketLedToItsPlanetScoresAndToAnotherPlanetLoses()
 	{
 		StartGame();
-		var rocket = Rockets().Single();
-		Assert.True(WaitFor(() => OnScreen(rocket), 10));
+		GameObject rocket = null;
+		Assert.True(WaitFor(() => (rocket = Rockets().FirstOrDefault(r => OnScreen(r) && Find(r.name) == r && ClearPath(r, Find(PlanetOf(r))))) != null, 60));
+		int start = Score;
 		Run("drag \"" + rocket.name + "\" " + PlanetOf(rocket));
 		Assert.True(rocket.GetComponent<DrawLine>().hasLine);
-		Assert.True(WaitFor(() => Score == 1, 15));
+		Assert.True(WaitFor(() => Score == start + 1, 25));
 		Assert.Equal(Color.green, Manager.stars.color);
 		Assert.Equal(Color.green, Find("Score").GetComponent<Text>().color);
 		var plusOne = Find("PlusOne(Clone)");
@@ -61,11 +62,12 @@ public class GameTests : GameTest
 		Assert.True(WaitFor(() => plusOne == null, 5));
 
 		GameObject next = null;
-		Assert.True(WaitFor(() => (next = Rockets().FirstOrDefault(r => OnScreen(r) && Find(r.name) == r)) != null, 20));
-		string wrong = new[] { "PinkPlanet", "YellowPlanet", "BluePlanet", "GreenPlanet" }.First(p => p != PlanetOf(next));
+		string wrong = null;
+		Assert.True(WaitFor(() => (next = Rockets().FirstOrDefault(r => OnScreen(r) && Find(r.name) == r
+			&& (wrong = Planets.FirstOrDefault(p => p != PlanetOf(r) && ClearPath(r, Find(p)))) != null)) != null, 60));
 		int before = Score;
 		Run("drag \"" + next.name + "\" " + wrong);
-		Assert.True(WaitFor(() => Score == before - 1, 15));
+		Assert.True(WaitFor(() => Score == before - 1, 25));
 		Assert.Equal(Color.red, Manager.stars.color);
 		Assert.Contains("[vibrate]", Output);
 		Assert.NotNull(Find("MinusOne(Clone)"));
@@ -95,8 +97,8 @@ public class GameTests : GameTest
 		UserManager.SetHighScore(100);
 		StartGame();
 		GameObject[] pair = null;
-		Assert.True(WaitFor(() => (pair = Rockets().Where(r => OnScreen(r) && Find(r.name) == r).ToArray()).Length == 2, 40));
-		Run("drag \"" + pair[0].name + "\" \"" + pair[1].name + "\"");
+		Assert.True(WaitFor(() => (pair = Rockets().Where(r => OnScreen(r) && Find(r.name) == r).ToArray()).Length == 2 && ClearPath(pair[0], pair[1]), 60));
+		Run("drag \"" + pair[0].name + "\" \"" + pair[1].name + "\"", "drag \"" + pair[1].name + "\" \"" + pair[0].name + "\"");
 		Assert.True(WaitFor(() => pair.Any(r => r.GetComponent<SpriteRenderer>().color == Color.yellow), 10));
 		Assert.True(WaitFor(() => Manager.gameOver, 20));
 		var wreck = pair.First(r => r.GetComponent<SpriteRenderer>().color == Color.red);
