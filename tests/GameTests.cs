@@ -84,7 +84,7 @@ public class GameTests : GameTest
 		var particles = Object.FindObjectsOfType<AsteroidParticle>();
 		Assert.InRange(particles.Length, 5, 14);
 		Run("wait 0.5");
-		Assert.True(particles.Min(p => Vector2.Distance(p.transform.position, asteroid.transform.position)) > 0.5f);
+		Assert.True(particles.Average(p => Vector2.Distance(p.transform.position, asteroid.transform.position)) > 1f);
 		Assert.True(particles.All(p => p.GetComponent<SpriteRenderer>().color.a < 0.9f));
 		Run("wait 2");
 		Assert.True(asteroid == null);
