@@ -48,7 +48,6 @@ namespace UnityEngine.Purchasing
 	{
 		public string id { get; internal set; }
 		public string storeSpecificId { get; internal set; }
-		public ProductType type { get; internal set; }
 	}
 
 	public class Product
@@ -77,7 +76,7 @@ namespace UnityEngine.Purchasing
 
 		public ConfigurationBuilder AddProduct(string id, ProductType type)
 		{
-			products.Add(new ProductDefinition { id = id, storeSpecificId = id, type = type });
+			products.Add(new ProductDefinition { id = id, storeSpecificId = id });
 			return this;
 		}
 	}

@@ -47,7 +47,7 @@ public abstract class GameTest : IDisposable
 	{
 		GameStart.Begin();
 		Run("wait 4", "answer " + account, "wait 0.5");
-		Assert.Equal("Menu", Engine.sceneName);
+		Assert.Equal("Menu", Scene);
 	}
 
 	protected void StartGame(string account = "No")
@@ -55,10 +55,14 @@ public abstract class GameTest : IDisposable
 		UserManager.SetUserCompletedTutorial(true);
 		StartToMenu(account);
 		Run("click Play", "wait 0.5");
-		Assert.Equal("Game", Engine.sceneName);
+		Assert.Equal("Game", Scene);
 	}
 
 	protected static GameObject Find(string name) => GameObject.Find(name);
+
+	/// <summary>The running scene, known by an object that only it has.</summary>
+	protected static string Scene => Find("SplashScreen") != null ? "Splash" : Find("Tutorial") != null ? "Tutorial"
+		: Find("GameManager") != null ? "Game" : Find("MainMenu")?.GetComponent<MainMenu>() != null ? "Menu" : null;
 	protected static string TextOf(string name) => Find(name).GetComponent<Text>().text;
 
 	protected static bool OnScreen(GameObject go) =>

@@ -43,6 +43,9 @@ public class GameTests : GameTest
 		Assert.True(WaitFor(() => warning == null, 10));
 		Assert.True(OnScreen(rocket));
 		Assert.True(WaitFor(() => Rockets().Length > 1, 15));
+
+		PlayUntil(() => Rockets().Any(r => r.GetComponent<Rocket>().rocketSpeed > 0.8f));
+		Assert.True(Score >= 10);
 	}
 
 	[Fact]
@@ -118,7 +121,7 @@ public class GameTests : GameTest
 		Assert.Null(Find("ScoreOverview"));
 		Assert.Equal(Score, UserManager.GetHighScore());
 		Run("click MainMenu", "wait 0.5");
-		Assert.Equal("Menu", Engine.sceneName);
+		Assert.Equal("Menu", Scene);
 	}
 
 	[Fact]
@@ -140,7 +143,7 @@ public class GameTests : GameTest
 		Run("click UnPause");
 		Assert.False(Manager.isPaused);
 		Run("key Escape", "click Quit", "wait 0.5");
-		Assert.Equal("Menu", Engine.sceneName);
+		Assert.Equal("Menu", Scene);
 		Assert.Equal(1, Time.timeScale);
 	}
 }

@@ -19,7 +19,7 @@ public class MenuTests : GameTest
 		Assert.Equal(0, splash.color.r, 2);
 		Assert.Contains("Sign in", Output);
 		Run("answer No", "wait 0.1");
-		Assert.Equal("Menu", Engine.sceneName);
+		Assert.Equal("Menu", Scene);
 		Assert.False(Social.localUser.authenticated);
 
 		StartToMenu("alice");
@@ -120,9 +120,9 @@ public class MenuTests : GameTest
 	{
 		StartToMenu();
 		Run("click Help", "answer \"No Thanks\"", "wait 0.5");
-		Assert.Equal("Menu", Engine.sceneName);
+		Assert.Equal("Menu", Scene);
 		Run("click Help", "answer Yes", "wait 0.1");
-		Assert.Equal("Tutorial", Engine.sceneName);
+		Assert.Equal("Tutorial", Scene);
 	}
 
 	[Fact]
@@ -144,6 +144,6 @@ public class MenuTests : GameTest
 		Assert.Contains("Unknown command: jump", Output);
 		Assert.Contains("\"Maybe\" is not an answer to what waits.", Output);
 		Run("answer Yes", "wait 0.1");
-		Assert.Equal("Tutorial", Engine.sceneName);
+		Assert.Equal("Tutorial", Scene);
 	}
 }

@@ -8,7 +8,7 @@ public class TutorialTests : GameTest
 	{
 		StartToMenu();
 		Run("click Play", "wait 0.5");
-		Assert.Equal("Tutorial", Engine.sceneName);
+		Assert.Equal("Tutorial", Scene);
 	}
 
 	void ToLessonFour()
@@ -26,7 +26,7 @@ public class TutorialTests : GameTest
 		UserManager.SetUserCompletedTutorial(true);
 		StartToMenu();
 		Run("click Help", "answer Yes", "wait 0.1");
-		Assert.Equal("Tutorial", Engine.sceneName);
+		Assert.Equal("Tutorial", Scene);
 	}
 
 	[Fact]
@@ -74,11 +74,11 @@ public class TutorialTests : GameTest
 		Assert.Equal("Tutorial completed successfully!", TextOf("Instructions"));
 		Assert.True(UserManager.UserCompletedTutorial());
 		Run("wait 3", "answer Yes");
-		Assert.Equal("Game", Engine.sceneName);
+		Assert.Equal("Game", Scene);
 
 		ToLessonFour();
 		Run("tap Asteroid", "wait 6.2", "answer \"No, Go to Menu\"");
-		Assert.Equal("Menu", Engine.sceneName);
+		Assert.Equal("Menu", Scene);
 	}
 
 	[Fact]

@@ -120,7 +120,7 @@ namespace GooglePlayGames
 			LeaderboardTimeSpan timeSpan, Action<LeaderboardScoreData> callback)
 		{
 			var scores = player.authenticated ? Scores(leaderboardId).Take(rowCount).ToArray() : new IScore[0];
-			callback(new LeaderboardScoreData { Valid = player.authenticated, Scores = scores });
+			callback(new LeaderboardScoreData { Scores = scores });
 		}
 
 		public void ShowLeaderboardUI(string leaderboardId)
@@ -144,7 +144,6 @@ namespace GooglePlayGames.BasicApi
 {
 	public class LeaderboardScoreData
 	{
-		public bool Valid { get; internal set; }
 		public IScore[] Scores { get; internal set; }
 	}
 }

@@ -22,10 +22,9 @@ namespace UnityEngine
 		internal static bool building;
 		static GameObject pressed;
 
-		public static int frameCount { get; private set; }
-		public static float realTime => frameCount / 60f;
+		internal static int frameCount { get; private set; }
+		internal static float realTime => frameCount / 60f;
 		public static bool quit { get; internal set; }
-		public static string sceneName { get; private set; }
 
 		public static IEnumerable<GameObject> activeObjects => scene.Where(go => go.activeInHierarchy).ToList();
 
@@ -36,7 +35,6 @@ namespace UnityEngine
 		{
 			Unload();
 			builders.Clear();
-			sceneName = null;
 			quit = false;
 			frameCount = 0;
 			Time.time = 0;
@@ -115,7 +113,6 @@ namespace UnityEngine
 		{
 			if (!builders.TryGetValue(name, out var build)) throw new InvalidOperationException("No scene is registered as " + name);
 			Unload();
-			sceneName = name;
 			building = true;
 			try { build(); }
 			finally { building = false; }

@@ -80,8 +80,6 @@ namespace UnityEngine
 	{
 		Vector3[] positions = new Vector3[0];
 
-		public int positionCount => positions.Length;
-
 		public void SetWidth(float start, float end) { }
 
 		public void SetVertexCount(int count) => Array.Resize(ref positions, count);
