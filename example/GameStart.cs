@@ -55,7 +55,7 @@ public static class GameStart
 	{
 		var button = GameObject.Find(name)?.GetComponent<Button>();
 		if (button == null || !button.enabled) { Console.WriteLine("No active button named " + name); return; }
-		button.onClick.Invoke();
+		Engine.Click(button);
 		Engine.Frame();
 	}
 

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 
 namespace UnityEngine
 {
@@ -21,6 +22,7 @@ namespace UnityEngine
 		internal static string pendingScene;
 		internal static bool building;
 		static GameObject pressed;
+		static Button clicked;
 
 		internal static int frameCount { get; private set; }
 		internal static float realTime => frameCount / 60f;
@@ -57,6 +59,9 @@ namespace UnityEngine
 			Input.mousePosition = screenPosition;
 		}
 
+		/// <summary>Presses a UI button in the next frame.</summary>
+		public static void Click(Button button) => clicked = button;
+
 		/// <summary>Holds a key down for the next frame.</summary>
 		public static void PressKey(KeyCode key) => Input.keyDown = key;
 
@@ -84,6 +89,9 @@ namespace UnityEngine
 				else if (touch.phase == TouchPhase.Ended) pressed = null;
 				else if (pressed) SendAll(pressed, "OnMouseDrag");
 			}
+			var button = clicked;
+			clicked = null;
+			button?.onClick.Invoke();
 
 			foreach (var b in behaviours.Where(b => b.started && b.enabled && !b.destroyed && b.gameObject.activeInHierarchy))
 				b.Send("Update");
@@ -129,6 +137,7 @@ namespace UnityEngine
 			Physics2D.Clear();
 			pendingScene = null;
 			pressed = null;
+			clicked = null;
 		}
 
 		static void DestroyNow(Object obj)
