@@ -26,9 +26,7 @@ public static class Scenes
 	static void Menu()
 	{
 		var canvas = Make("Canvas", null, 0, 0, 0.01f);
-		var buttonSound = Make("ButtonSound");
-		Sound(buttonSound, "ButtonClick", 0.3f);
-		var buttonAndSound = buttonSound.AddComponent<ButtonAndSound>();
+		var buttonAndSound = ButtonSound();
 
 		var title = Label("Title", canvas, 0, 700, "");
 		var menu = Make("MainMenu");
@@ -104,9 +102,7 @@ public static class Scenes
 		Sound(managerObject, "GameMusic", 60f);
 		var manager = managerObject.AddComponent<GameManager>();
 
-		var buttonSound = Make("ButtonSound");
-		Sound(buttonSound, "ButtonClick", 0.3f);
-		manager.buttonSoundManager = buttonSound.AddComponent<ButtonAndSound>();
+		manager.buttonSoundManager = ButtonSound();
 
 		manager.stars = Look(Make("Stars", canvas, 0, 0, 1080), "Stars");
 		manager.score = Label("Score", canvas, 0, 880, "Score = 0").gameObject;
@@ -224,6 +220,13 @@ public static class Scenes
 		var go = Make(name, parent, x, y);
 		go.AddComponent<Image>().sprite = new Sprite(name + "Button");
 		return go.AddComponent<Button>();
+	}
+
+	static ButtonAndSound ButtonSound()
+	{
+		var buttonSound = Make("ButtonSound");
+		Sound(buttonSound, "ButtonClick", 0.3f);
+		return buttonSound.AddComponent<ButtonAndSound>();
 	}
 
 	static GameObject Planet(string name, GameObject canvas, float x, float y, string colour)
