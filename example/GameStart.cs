@@ -62,7 +62,7 @@ public static class GameStart
 	// A touch at one object that slides to another a step a frame, then lifts; a tap slides nowhere.
 	static void Drag(string name, string to)
 	{
-		GameObject from = GameObject.Find(name), target = GameObject.Find(to);
+		GameObject from = Find(name), target = Find(to);
 		if (from == null || target == null) { Console.WriteLine("No active object named " + (from == null ? name : to)); return; }
 		Vector2 point = from.transform.position, end = target.transform.position;
 		Engine.Touch(Camera.main.WorldToScreenPoint(point), TouchPhase.Began);
@@ -75,6 +75,14 @@ public static class GameStart
 		}
 		Engine.Touch(Camera.main.WorldToScreenPoint(point), TouchPhase.Ended);
 		Engine.Frame();
+	}
+
+	// An active object by name; "NAME#N" is the N-th of that name in the order show lists them.
+	static GameObject Find(string name)
+	{
+		int mark = name.LastIndexOf('#');
+		if (mark < 0 || !int.TryParse(name.Substring(mark + 1), out int n) || n < 1) return GameObject.Find(name);
+		return Engine.activeObjects.Where(go => go.name == name.Substring(0, mark)).ElementAtOrDefault(n - 1);
 	}
 
 	static void Key(string name)

@@ -74,6 +74,11 @@ public class GameTests : GameTest
 		Assert.Equal(Color.red, Manager.stars.color);
 		Assert.Contains("[vibrate]", Output);
 		Assert.NotNull(Find("MinusOne(Clone)"));
+
+		GameObject[] twins = null;
+		Assert.True(WaitFor(() => (twins = Rockets().Where(OnScreen).GroupBy(r => r.name).FirstOrDefault(g => g.Count() > 1)?.ToArray()) != null, 60));
+		Run("drag \"" + twins[1].name + "#2\" " + PlanetOf(twins[1]));
+		Assert.True(twins[1].GetComponent<DrawLine>().hasLine && !twins[0].GetComponent<DrawLine>().hasLine);
 	}
 
 	[Fact]
