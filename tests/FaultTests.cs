@@ -3,9 +3,6 @@ using Xunit;
 
 public class FaultTests : GameTest
 {
-	GameManager Manager => Find("GameManager").GetComponent<GameManager>();
-	int Score => int.Parse(Manager.score.GetComponent<UnityEngine.UI.Text>().text.Replace("Score = ", ""));
-
 	[Fact]
 	public void AGamesScoreReachesTheBoardThatTheMenuShows()
 	{

@@ -65,6 +65,9 @@ public abstract class GameTest : IDisposable
 		: Find("GameManager") != null ? "Game" : Find("MainMenu")?.GetComponent<MainMenu>() != null ? "Menu" : null;
 	protected static string TextOf(string name) => Find(name).GetComponent<Text>().text;
 
+	protected static GameManager Manager => Find("GameManager").GetComponent<GameManager>();
+	protected static int Score => int.Parse(Manager.score.GetComponent<Text>().text.Replace("Score = ", ""));
+
 	protected static bool OnScreen(GameObject go) =>
 		Math.Abs(go.transform.position.x) < 5.4f && Math.Abs(go.transform.position.y) < 9.6f;
 
@@ -101,7 +104,7 @@ public abstract class GameTest : IDisposable
 	{
 		for (int i = 0; i < seconds * 4 && !condition(); i++)
 		{
-			if (Find("GameManager").GetComponent<GameManager>().gameOver)
+			if (Manager.gameOver)
 			{
 				WaitFor(() => Find("Restart") != null, 10);
 				Run("click Restart", "wait 0.5");

@@ -6,9 +6,6 @@ using Xunit;
 
 public class GameTests : GameTest
 {
-	GameManager Manager => Find("GameManager").GetComponent<GameManager>();
-	int Score => int.Parse(Manager.score.GetComponent<Text>().text.Replace("Score = ", ""));
-
 	[Fact]
 	public void PlayOpensTheGameWithTheMusicAndTheAdThatTheSettingsAsk()
 	{
