@@ -84,6 +84,7 @@ public class Asteroid : MonoBehaviour {
    }
 
    private void Touched() {
+      if (gameManager.gameOver || gameManager.isPaused) return;
       clickCount++;
       if (clickCount == 1) {
          Component[] colliders = gameObject.GetComponents<Collider2D>();

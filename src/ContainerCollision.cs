@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class ContainerCollision : MonoBehaviour {
-   AudioSource audiosrc = new AudioSource();
+   AudioSource audiosrc;
    public AudioClip success;
    public AudioClip failure;
    private GameManager gameManager;

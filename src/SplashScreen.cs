@@ -9,7 +9,7 @@ using UnityEngine.SocialPlatforms;
 /// </summary>
 public class SplashScreen : MonoBehaviour {
 	
-	private SpriteRenderer splashImage = new SpriteRenderer();
+	private SpriteRenderer splashImage;
 	private float timeCounter;
 	private float timeToSwitch = 0.01f;
 	private float colorPos = 1.0f;	

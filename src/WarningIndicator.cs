@@ -13,7 +13,7 @@ public class WarningIndicator : MonoBehaviour {
 	private float timeBetween = 0.3f;
 	
 	private GameManager gameManager;
-	private AudioSource audiosrc = new AudioSource();
+	private AudioSource audiosrc;
 	private float timerCounter;
 	private float audioStop = 2.0f;
 	private bool audioIsPaused;

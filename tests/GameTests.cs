@@ -85,6 +85,8 @@ public class GameTests : GameTest
 		PlayUntil(() => Object.FindObjectsOfType<Asteroid>().Any(a => a.enabled && OnScreen(a.gameObject)));
 		var asteroid = Object.FindObjectsOfType<Asteroid>().First(a => a.enabled && OnScreen(a.gameObject));
 		Assert.StartsWith("ActiveAsteroid", asteroid.name);
+		Run("click Pause", "tap \"" + asteroid.name + "\"", "click Resume");
+		Assert.Empty(Object.FindObjectsOfType<AsteroidParticle>());
 		Run("tap \"" + asteroid.name + "\"");
 		var particles = Object.FindObjectsOfType<AsteroidParticle>();
 		Assert.InRange(particles.Length, 5, 14);
