@@ -93,27 +93,25 @@ public class Asteroid : MonoBehaviour {
          }
          numberOfParticles = Random.Range(5, 15);
          // destroy asteroid
-         if (!gameManager.gameOver && !gameManager.isPaused) {
-            audiosrc.Play();
+         audiosrc.Play();
 
-            for (int i = 0; i < numberOfParticles; i++) {
-               // instantiate it
-               GameObject newAsteroid = Instantiate(gameObject, transform.position, Quaternion.identity) as GameObject;
-               float randomScale = Random.Range(15f, 25f);
-               newAsteroid.transform.localScale = new Vector3(randomScale, randomScale, 1f);
-               newAsteroid.transform.SetParent(GameObject.Find("Canvas").transform, false);
-               newAsteroid.transform.localPosition = transform.localPosition;
-               newAsteroid.transform.localRotation = transform.rotation;
+         for (int i = 0; i < numberOfParticles; i++) {
+            // instantiate it
+            GameObject newAsteroid = Instantiate(gameObject, transform.position, Quaternion.identity) as GameObject;
+            float randomScale = Random.Range(15f, 25f);
+            newAsteroid.transform.localScale = new Vector3(randomScale, randomScale, 1f);
+            newAsteroid.transform.SetParent(GameObject.Find("Canvas").transform, false);
+            newAsteroid.transform.localPosition = transform.localPosition;
+            newAsteroid.transform.localRotation = transform.rotation;
 
-               newAsteroid.gameObject.name = "asteroid-particle";
+            newAsteroid.gameObject.name = "asteroid-particle";
 
-               Destroy(newAsteroid.GetComponent<Asteroid>());
-               newAsteroid.AddComponent<AsteroidParticle>();
-               // adjust position
-               newAsteroid.transform.position = transform.position;
-            }
-            StartCoroutine(DestroyAfterSound());
+            Destroy(newAsteroid.GetComponent<Asteroid>());
+            newAsteroid.AddComponent<AsteroidParticle>();
+            // adjust position
+            newAsteroid.transform.position = transform.position;
          }
+         StartCoroutine(DestroyAfterSound());
       }
    }
 
