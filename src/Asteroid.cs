@@ -87,9 +87,9 @@ public class Asteroid : MonoBehaviour {
       if (gameManager.gameOver || gameManager.isPaused) return;
       clickCount++;
       if (clickCount == 1) {
-         Component[] colliders = gameObject.GetComponents<Collider2D>();
+         Collider2D[] colliders = gameObject.GetComponents<Collider2D>();
          foreach (var comp in colliders) {
-            (comp as Collider2D).enabled = false;
+            comp.enabled = false;
          }
          numberOfParticles = Random.Range(5, 15);
          // destroy asteroid

@@ -17,7 +17,7 @@ public class Rocket : MonoBehaviour {
 	LineRenderer line;
 	DrawLine drawLine;
 	
-	AudioSource audiosrc = new AudioSource ();
+	AudioSource audiosrc;
 
 	//to stop it from throwing the rocket after the passing comes
 	int hasLineCount = 0;
